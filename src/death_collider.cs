@@ -20,12 +20,12 @@ public class death_collider : MonoBehaviour {
 			col.gameObject.transform.GetComponent<Rigidbody>().velocity = Vector3.zero;
 		}
 		else if(col.gameObject.name.Contains("Snowball")){
-			// Objects named "Snowball" must carry snowball; "Sphere" objects are flagged only if
+			// Objects named "Snowball" must carry custom_snowball; "Sphere" objects are flagged only if
 			// they carry one.
-			col.gameObject.transform.GetComponent<snowball>().belowLOD = true;
+			col.gameObject.transform.GetComponent<custom_snowball>().belowLOD = true;
 		}else if(col.gameObject.name.Contains("Sphere")){
-			if(col.gameObject.transform.GetComponent<snowball>() != null)
-				col.gameObject.transform.GetComponent<snowball>().belowLOD = true;
+			if(col.gameObject.transform.GetComponent<custom_snowball>() != null)
+				col.gameObject.transform.GetComponent<custom_snowball>().belowLOD = true;
 		}
 	}
 

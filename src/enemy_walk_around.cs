@@ -133,6 +133,13 @@ public class enemy_walk_around : MonoBehaviour
     }
     void OnTriggerEnter(Collider col)
     {
+        // A player carrying fire kills an Alive ghost; one without fire confuses it.
+        if (state != ghost_state.Alive || !col.gameObject.name.Contains("Player") || col.gameObject.GetComponent<player_controller>() == null)
+            return;
+        if (col.gameObject.GetComponent<player_controller>().hasFire)
+            OnKilled(col);
+        else
+            startConfusing();
     }
     void FixedUpdate()
     {

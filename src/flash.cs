@@ -12,7 +12,10 @@ public class flash : MonoBehaviour {
     }
     void Stop()
     {
-
+        start_time = -200f;
+        MeshRenderer[] mr = GetComponentsInChildren<MeshRenderer>();
+        foreach (MeshRenderer m in mr)
+            m.enabled = true;
     }
 	// Use this for initialization
 	void Start () {
@@ -22,7 +25,7 @@ public class flash : MonoBehaviour {
     void FixedUpdate()
     {
         // Flashing only runs for duration seconds after Play; the initial start_time of -200 keeps
-        // it idle until then. Renderers are left in whatever state the last step set.
+        // it idle until then. When the time runs out, Stop shows the renderers again.
         if (Time.time - start_time < duration)
         {
             // Toggles visibility flash_rate times a second, for example hidden for 0.05 s and
@@ -39,6 +42,10 @@ public class flash : MonoBehaviour {
                 foreach (MeshRenderer m in mr)
                     m.enabled = true;
             }
+        }
+        else if (start_time > -200f)
+        {
+            Stop();
         }
     }
 }
