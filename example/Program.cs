@@ -6,7 +6,7 @@ using System.Globalization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-static class Program
+public static class Program
 {
     static void Main()
     {
@@ -15,24 +15,30 @@ static class Program
         string line;
         while ((line = Console.ReadLine()) != null)
         {
-            int frames = 1;
-            Input.held.Clear();
-            Input.axes.Clear();
-            foreach (string word in line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
-            {
-                string[] pair = word.Split('=');
-                if (word.StartsWith("*"))
-                    frames = int.Parse(word.Substring(1));
-                else if (pair.Length == 2)
-                    Input.axes[pair[0]] = float.Parse(pair[1], CultureInfo.InvariantCulture);
-                else if (Enum.TryParse(word, out KeyCode key))
-                    Input.held.Add(key);
-                else
-                    Console.Error.WriteLine("unknown key: " + word);
-            }
-            for (int i = 0; i < frames; i++)
-                Engine.Frame();
+            Play(line);
             Console.WriteLine(Scenes.Describe());
         }
+    }
+
+    /// <summary>Plays one input line: sets what is held and the axes, then plays its frames.</summary>
+    public static void Play(string line)
+    {
+        int frames = 1;
+        Input.held.Clear();
+        Input.axes.Clear();
+        foreach (string word in line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+        {
+            string[] pair = word.Split('=');
+            if (word.StartsWith("*"))
+                frames = int.Parse(word.Substring(1));
+            else if (pair.Length == 2)
+                Input.axes[pair[0]] = float.Parse(pair[1], CultureInfo.InvariantCulture);
+            else if (Enum.TryParse(word, out KeyCode key))
+                Input.held.Add(key);
+            else
+                Console.Error.WriteLine("unknown key: " + word);
+        }
+        for (int i = 0; i < frames; i++)
+            Engine.Frame();
     }
 }
