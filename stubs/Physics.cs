@@ -106,15 +106,16 @@ namespace UnityEngine
             Vector3 d = direction.normalized;
             foreach (Collider c in Colliders().Where(c => !c.isTrigger && !c.Holds(origin)))
             {
+                Vector3 lo = c.Min, hi = c.Max;
                 float near = 0, far = maxDistance;
                 for (int i = 0; i < 3 && near <= far; i++)
                 {
                     if (Math.Abs(d[i]) < 1e-9f)
                     {
-                        if (origin[i] < c.Min[i] || origin[i] > c.Max[i]) near = far + 1;
+                        if (origin[i] < lo[i] || origin[i] > hi[i]) near = far + 1;
                         continue;
                     }
-                    float t1 = (c.Min[i] - origin[i]) / d[i], t2 = (c.Max[i] - origin[i]) / d[i];
+                    float t1 = (lo[i] - origin[i]) / d[i], t2 = (hi[i] - origin[i]) / d[i];
                     near = Math.Max(near, Math.Min(t1, t2));
                     far = Math.Min(far, Math.Max(t1, t2));
                 }
