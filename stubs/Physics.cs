@@ -135,12 +135,13 @@ namespace UnityEngine
             foreach (Rigidbody body in Engine.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody>()).Where(b => b != null).ToList())
                 body.Step();
             List<Collider> all = Colliders();
+            bool[] bodies = all.Select(c => c.HasBody()).ToArray();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    if (!Overlap(a, b) || !(a.HasBody() || b.HasBody())) continue;
+                    if (!(bodies[i] || bodies[j]) || !Overlap(a, b)) continue;
                     now.Add((a, b));
                     if (touching.Contains((a, b))) continue;
                     if (a.isTrigger || b.isTrigger)
