@@ -235,7 +235,7 @@ public static class Scenes
         level_logic logic = Object.FindObjectOfType<level_logic>();
         string changes = string.Concat(watched.Where(w => (w.thing.activeInHierarchy && Engine.objects.Contains(w.thing)) != w.shown)
             .Select(w => (w.shown ? " -" : " +") + w.label));
-        return $"{Engine.scene} \"{logic.levelText.text}\" P1 {Show(logic.p1)} P2 {Show(logic.p2)} stars {ApplicationModel.current_star}"
+        return $"{Engine.scene} \"{logic.levelText.text}\" {logic.levelText.canvasRenderer.GetAlpha():0.00} P1 {Show(logic.p1)} P2 {Show(logic.p2)} stars {ApplicationModel.current_star}"
             + $" deaths {ApplicationModel.death} checkpoint {logic.MostRecentCheckpoint().sequence_num} ghost {Object.FindObjectOfType<enemy_walk_around>().state}{changes}";
     }
 

@@ -196,8 +196,8 @@ public class LevelEvent : MonoBehaviour
         }
 
 
-        // The player2_jump axis only counts when the current level is unlocked.
-        if (Input.GetKeyUp(KeyCode.Space) || Input.GetKeyUp(KeyCode.Return) || Input.GetAxis("player1_jump") > 0.1f || (Input.GetAxis("player2_jump") > 0.1f && currLock))
+        // A level is only confirmed when it is unlocked.
+        if ((Input.GetKeyUp(KeyCode.Space) || Input.GetKeyUp(KeyCode.Return) || Input.GetAxis("player1_jump") > 0.1f || Input.GetAxis("player2_jump") > 0.1f) && currLock)
         {
             // The higher pitch marks the confirm sound. The early return above means this runs
             // once per selection.

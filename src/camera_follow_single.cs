@@ -5,6 +5,7 @@ public class camera_follow_single : MonoBehaviour {
 
 	Vector3 offset;
 	float originalMag;
+	Vector3 cameraVelocity = new Vector3(0,0,0);
 	// Use this for initialization
 	void Start () {
 		originalMag = player.transform.position.magnitude;
@@ -15,7 +16,6 @@ public class camera_follow_single : MonoBehaviour {
 	void LateUpdate () {
 		double rotationY = -originalMag + player.transform.position.magnitude + .1;
 		this.transform.LookAt(player.transform);
-		Vector3 cameraVelocity = new Vector3(0,0,0);
 		// The camera aims at the player, then eases toward a point 5 units to the player's right
 		// and 8 above.
 		this.transform.position = Vector3.SmoothDamp(this.transform.position, 

@@ -14,12 +14,12 @@ public class destroy_fire : MonoBehaviour {
 				return;
 			col.gameObject.GetComponent<player_controller>().SetFire(false);
 		}
-		// This check is not exclusive with the Player one, and here player_controller must sit on
-		// the collider itself.
+		// This check is not exclusive with the Player one, and here player_controller sits on the
+		// collider's parent.
 		if(col.gameObject.name.Contains("Capsule_body") || col.gameObject.name.Contains("Capsule")){
-			if(col.gameObject.GetComponent<player_controller>() == null) 
+			if(col.gameObject.transform.parent.GetComponent<player_controller>() == null) 
 				return;
-			col.gameObject.GetComponent<player_controller>().SetFire(false);
+			col.gameObject.transform.parent.GetComponent<player_controller>().SetFire(false);
 
 		}
 	}

@@ -105,8 +105,8 @@ public class enemy_walk_around : MonoBehaviour
         else
             state = ghost_state.Alive;
         // Eyes and collider come back once speed passes 0.7, before the ghost is fully Alive. With
-        // a speed at or below 0.7 this never fires.
-        if(real_speed > 0.7f)
+        // a speed at or below 0.7 they come back when it is Alive.
+        if(real_speed > 0.7f || state == ghost_state.Alive)
         {
             setEyeEnabled(true);
         }

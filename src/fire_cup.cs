@@ -37,18 +37,18 @@ public class fire_cup : MonoBehaviour
             col.gameObject.GetComponent<player_controller>().SetFire(true);
         }
 
-        // A second path for colliders named as capsules, which also need a player_controller; a
+        // A second path for colliders named as capsules, whose parent holds the player_controller; a
         // collider whose name matches both runs both blocks.
         if (col.gameObject.name.Contains("Capsule_body") == true || col.gameObject.name.Contains("Capsule") == true)
         {
-            if (col.gameObject.GetComponent<player_controller>() == null)
+            if (col.gameObject.transform.parent.GetComponent<player_controller>() == null)
                 return;
-            bool player2 = col.gameObject.GetComponent<player_controller>().isPlayer2;
+            bool player2 = col.gameObject.transform.parent.GetComponent<player_controller>().isPlayer2;
             if ((player2 == true && is_red == true) || (player2 == false && is_red == false))
                 return;
-            if (col.gameObject.GetComponent<player_controller>().hasFire == false)
+            if (col.gameObject.transform.parent.GetComponent<player_controller>().hasFire == false)
                 soundFX.Play();
-            col.gameObject.GetComponent<player_controller>().SetFire(true);
+            col.gameObject.transform.parent.GetComponent<player_controller>().SetFire(true);
         }
 
     }

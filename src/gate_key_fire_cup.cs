@@ -43,13 +43,13 @@ public class gate_key_fire_cup : MonoBehaviour
 
         if (col.gameObject.name.Contains("Capsule_body") == true || col.gameObject.name.Contains("Capsule") == true)
         {
-            if (col.gameObject.GetComponent<player_controller>() == null)
+            if (col.gameObject.transform.parent.GetComponent<player_controller>() == null)
                 return;
-            bool player2 = col.gameObject.GetComponent<player_controller>().isPlayer2;
-            bool player_fire = col.gameObject.GetComponent<player_controller>().hasFire;
+            bool player2 = col.gameObject.transform.parent.GetComponent<player_controller>().isPlayer2;
+            bool player_fire = col.gameObject.transform.parent.GetComponent<player_controller>().hasFire;
             if ((player2 == true && is_red == true) || (player2 == false && is_red == false) || !player_fire)
                 return;
-            col.gameObject.GetComponent<player_controller>().SetFire(false);
+            col.gameObject.transform.parent.GetComponent<player_controller>().SetFire(false);
             lighten = true;
             audioSource.Play();
             light_FX.SetActive(true);

@@ -66,6 +66,7 @@ public class level_logic : MonoBehaviour {
             levelText.fontSize = 24;
             levelText.GetComponent<RectTransform>().sizeDelta = new Vector2(2000, 2000);
             levelText.fontStyle = FontStyle.Bold;
+            levelText.CrossFadeAlpha(1f, 0f, true);
             levelText.transform.position = level_mask.transform.position + Vector3.forward;
         }
         else if(level_cleared && start_pressed && !lock_1)

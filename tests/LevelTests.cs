@@ -19,7 +19,7 @@ public class LevelTests
         Game.Put("Player2", 13, -2);
         ApplicationModel.current_star = 2;
         Program.Play("*2");
-        Assert.Equal(("Level Clear! Press <Start> to play next level.", Color.red), (logic.levelText.text, logic.levelText.color));
+        Assert.Equal(("Level Clear! Press <Start> to play next level.", Color.red, 1f), (logic.levelText.text, logic.levelText.color, logic.levelText.canvasRenderer.GetAlpha()));
         Program.Play("player1_start=1 *52");
         Assert.Equal(("level_1", 1f), (Engine.scene, logic.level_mask.canvasRenderer.GetAlpha()));
         Program.Play("*80");
@@ -198,5 +198,14 @@ public class LevelTests
         Assert.Equal(enemy_walk_around.ghost_state.Alive, ghost.state);
         Assert.NotNull(GameObject.Find("Eye1"));
         Assert.True(Vector3.Distance(at, ghost.transform.position) > 0.3f);
+        ghost.speed = 0.5f;
+        Game.Put("Player1", 7, 0);
+        Program.Play("");
+        Game.Put("Player1", ghost.transform.position.x, ghost.transform.position.z);
+        Program.Play("");
+        Game.Put("Player1", 7, 0);
+        Program.Play("*300");
+        Assert.Equal(enemy_walk_around.ghost_state.Alive, ghost.state);
+        Assert.True(GameObject.Find("Eye1") != null && ghost.GetComponent<CapsuleCollider>().enabled);
     }
 }

@@ -42,7 +42,10 @@ public class TitleTests
         ApplicationModel.death = 4;
         Program.Play("RightArrow");
         Program.Play("player2_jump=1 *60");
+        Program.Play("Return");
+        Program.Play("*60");
         Assert.Equal("_title", Engine.scene);
+        Program.Play("LeftArrow");
         Program.Play("Return");
         Program.Play("");
         AudioSource sound = Game.Get<AudioSource>("audio_selection");
@@ -52,8 +55,8 @@ public class TitleTests
         Assert.Equal("_title", Engine.scene);
         Assert.EndsWith("fade 0.98", Scenes.Describe());
         Program.Play("*4");
-        Assert.Equal("level_2", Engine.scene);
-        Assert.Equal((1, 0, 0, "Level 2"), (ApplicationModel.current_level, ApplicationModel.current_star, ApplicationModel.death, ApplicationModel.level_name));
+        Assert.Equal("level_1", Engine.scene);
+        Assert.Equal((0, 0, 0, "Level 1"), (ApplicationModel.current_level, ApplicationModel.current_star, ApplicationModel.death, ApplicationModel.level_name));
     }
 
     [Fact]
