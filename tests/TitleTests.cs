@@ -39,7 +39,7 @@ public class TitleTests
     public void ConfirmPlaysTheHigherSoundFadesAndLoadsTheLevelAfterASecond()
     {
         Game.Load("_title");
-        ApplicationModel.death = 4;
+        ApplicationModel.current_level = ApplicationModel.death = 4;
         Program.Play("RightArrow");
         Program.Play("player2_jump=1 *60");
         Program.Play("Return");
