@@ -6,14 +6,14 @@ using UnityEngine;
 /// </summary>
 public class AnimateController : MonoBehaviour {
 
-    private Animator anitor;
+    private Animator animator;
     private int state;
     bool jump;
     bool push;
 
 	// Use this for initialization
 	void Start () {
-        anitor = GetComponent<Animator>();
+        animator = GetComponent<Animator>();
         state = 0;
         jump = false;
         push = false;
@@ -26,49 +26,49 @@ public class AnimateController : MonoBehaviour {
 
     public void Stand()
     {
-        anitor.SetInteger("walkState", 0);
+        animator.SetInteger("walkState", 0);
         state = 0;
     }
 
     public void Walk()
     {
-        anitor.SetInteger("walkState", 1);
+        animator.SetInteger("walkState", 1);
         state = 1;
     }
 
     public void Run()
     {
-        anitor.SetInteger("walkState", 2);
+        animator.SetInteger("walkState", 2);
         state = 2;
     }
 
     public void Skate()
     {
-        anitor.SetInteger("walkState", 3);
+        animator.SetInteger("walkState", 3);
         state = 3;
     }
 
     public void Jump()
     {
-        anitor.SetBool("jump", true);
+        animator.SetBool("jump", true);
         jump = true;
     }
 
     public void Endjump()
     {
-        anitor.SetBool("jump", false);
+        animator.SetBool("jump", false);
         jump = false;
     }
 
     public void Push()
     {
-        anitor.SetBool("push", true);
+        animator.SetBool("push", true);
         push = true;
     }
 
     public void Endpush()
     {
-        anitor.SetBool("push", false);
+        animator.SetBool("push", false);
         push = false;
     }
 }
