@@ -50,15 +50,11 @@ public class LevelEvent : MonoBehaviour
 	}
 
     /// <summary>
-    /// Unlocked levels get white text and locked ones grey. The Update check on currLock relies on
+    /// Unlocked levels get white text and locked ones grey. The Update check on currUnlock relies on
     /// these exact colours. star_sprites[0] is an empty star and [1] a filled one.
     /// </summary>
     private void SetTitleLevel(Transform go, Level level)
     {
-        Transform levelName_tf = go.Find("LevelName");
-        Text levelName_txt = levelName_tf.GetComponent<Text>();
-        string levelName_str = levelName_txt.text;
-
         go.Find("LevelName").GetComponent<Text>().text = level.Name;
         if (level.UnLock)
         {
@@ -98,9 +94,9 @@ public class LevelEvent : MonoBehaviour
     }
 
     /// <summary>
-    /// currLock is true when the current level's text is white, meaning unlocked.
+    /// currUnlock is true when the current level's text is white, meaning unlocked.
     /// </summary>
-    private bool currLock = false;
+    private bool currUnlock = false;
     private bool should_load = false;
     private float selection_time = 0;
     // Update is called once per frame
@@ -123,14 +119,14 @@ public class LevelEvent : MonoBehaviour
         }
         // Buttons 4 and 5 on either gamepad mirror the left and right arrows. Key down enlarges
         // the arrow, key up restores it.
-        bool leftPad1 = Input.GetKeyDown(KeyCode.Joystick1Button4) || Input.GetKeyDown(KeyCode.Joystick2Button4);
-        bool rightPad1 = Input.GetKeyDown(KeyCode.Joystick1Button5) || Input.GetKeyDown(KeyCode.Joystick2Button5);
+        bool leftPadDown = Input.GetKeyDown(KeyCode.Joystick1Button4) || Input.GetKeyDown(KeyCode.Joystick2Button4);
+        bool rightPadDown = Input.GetKeyDown(KeyCode.Joystick1Button5) || Input.GetKeyDown(KeyCode.Joystick2Button5);
 
-        bool leftPad2 = Input.GetKeyUp(KeyCode.Joystick1Button4) || Input.GetKeyUp(KeyCode.Joystick2Button4);
-        bool rightPad2 = Input.GetKeyUp(KeyCode.Joystick1Button5) || Input.GetKeyUp(KeyCode.Joystick2Button5);
+        bool leftPadUp = Input.GetKeyUp(KeyCode.Joystick1Button4) || Input.GetKeyUp(KeyCode.Joystick2Button4);
+        bool rightPadUp = Input.GetKeyUp(KeyCode.Joystick1Button5) || Input.GetKeyUp(KeyCode.Joystick2Button5);
         
 
-        if ( Input.GetKeyDown(KeyCode.RightArrow) || rightPad1)
+        if ( Input.GetKeyDown(KeyCode.RightArrow) || rightPadDown)
         {
             if (levelID < m_levels.Count - 1)
             {
@@ -139,7 +135,7 @@ public class LevelEvent : MonoBehaviour
                 audio_selection.Play();
             }
         }
-        if (Input.GetKeyDown(KeyCode.LeftArrow) || leftPad1)
+        if (Input.GetKeyDown(KeyCode.LeftArrow) || leftPadDown)
         {
             if (levelID > 0)
             {
@@ -149,11 +145,11 @@ public class LevelEvent : MonoBehaviour
             }
         }
 
-        if (Input.GetKeyUp(KeyCode.RightArrow) || rightPad2)
+        if (Input.GetKeyUp(KeyCode.RightArrow) || rightPadUp)
         {
             transform.Find("RArrow").transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
         }
-        if (Input.GetKeyUp(KeyCode.LeftArrow) || leftPad2)
+        if (Input.GetKeyUp(KeyCode.LeftArrow) || leftPadUp)
         {
             transform.Find("LArrow").transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
         }
@@ -162,7 +158,7 @@ public class LevelEvent : MonoBehaviour
         Level currentlevel = m_levels[levelID];
 
         SetTitleLevel(currLevel, currentlevel);
-        currLock = currLevel.Find("LevelName").GetComponent<Text>().color == Color.white;
+        currUnlock = currLevel.Find("LevelName").GetComponent<Text>().color == Color.white;
 
 
         // At the first or last level, the empty side slot gets a blank name and star_sprites[2].
@@ -197,7 +193,7 @@ public class LevelEvent : MonoBehaviour
 
 
         // A level is only confirmed when it is unlocked.
-        if ((Input.GetKeyUp(KeyCode.Space) || Input.GetKeyUp(KeyCode.Return) || Input.GetAxis("player1_jump") > 0.1f || Input.GetAxis("player2_jump") > 0.1f) && currLock)
+        if ((Input.GetKeyUp(KeyCode.Space) || Input.GetKeyUp(KeyCode.Return) || Input.GetAxis("player1_jump") > 0.1f || Input.GetAxis("player2_jump") > 0.1f) && currUnlock)
         {
             // The higher pitch marks the confirm sound. The early return above means this runs
             // once per selection.
