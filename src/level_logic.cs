@@ -15,7 +15,7 @@ public class level_logic : MonoBehaviour {
     float clear_time;
 
     bool start_pressed = false;
-    bool lock_1 = false;
+    bool fading_out = false;
 
     /// <summary>
     /// Searches from the last checkpoint backward and returns the highest-index active one. With
@@ -69,16 +69,16 @@ public class level_logic : MonoBehaviour {
             levelText.CrossFadeAlpha(1f, 0f, true);
             levelText.transform.position = level_mask.transform.position + Vector3.forward;
         }
-        else if(level_cleared && start_pressed && !lock_1)
+        else if(level_cleared && start_pressed && !fading_out)
         {
             level_mask.CrossFadeAlpha(1.0f, 1.0f, true);
             clear_time = Time.time;
-            lock_1 = true;
+            fading_out = true;
         }
 
-        // 2.5 s after the fade begins, progress is saved and the title loads. lock_1 keeps the
+        // 2.5 s after the fade begins, progress is saved and the title loads. fading_out keeps the
         // unset clear_time from firing early.
-        if (Time.time - clear_time > 2.5f && lock_1)
+        if (Time.time - clear_time > 2.5f && fading_out)
         {
             LevelClear();
             SceneManager.LoadScene("_title");
