@@ -75,10 +75,10 @@ public class joystick : MonoBehaviour {
 
                 if ((r2.velocity - r2.velocity.y * Vector3.up).magnitude > 2)
                 {
-                    float tmp = r2.velocity.y;
-                    Vector3 tmp2 = new Vector3(r2.velocity.x, 0, r2.velocity.z);
-                    tmp2 = tmp2.normalized * 2;
-                    r2.velocity = tmp2 + tmp * Vector3.up;
+                    float vertical_speed = r2.velocity.y;
+                    Vector3 horizontal_velocity = new Vector3(r2.velocity.x, 0, r2.velocity.z);
+                    horizontal_velocity = horizontal_velocity.normalized * 2;
+                    r2.velocity = horizontal_velocity + vertical_speed * Vector3.up;
                 }
 
                 r2.AddForce(new Vector3(x2, 0, -y2) * 6);
@@ -86,9 +86,9 @@ public class joystick : MonoBehaviour {
             else if ( cast && hit.collider.sharedMaterial != null)
             {
                 r2.transform.forward = Vector3.RotateTowards(r2.transform.forward, dir, 4 * Time.deltaTime, 0);
-                float tmp = r2.velocity.y;
-                var v = new Vector3(r2.velocity.x, 0, r2.velocity.z);
-                r2.velocity = r2.transform.forward * Mathf.Max(v.magnitude, 2) + tmp * Vector3.up;
+                float vertical_speed = r2.velocity.y;
+                var horizontal_velocity = new Vector3(r2.velocity.x, 0, r2.velocity.z);
+                r2.velocity = r2.transform.forward * Mathf.Max(horizontal_velocity.magnitude, 2) + vertical_speed * Vector3.up;
             }
         }
 
@@ -100,9 +100,6 @@ public class joystick : MonoBehaviour {
         }
 
         
-        var forward = r2.transform.forward;
-        float angle = Mathf.Atan(forward.x / forward.z);
-
         if (j2 > 0.1f)
         {
             // Jumps need ground contact, and a held button fires at most once per 0.25 s.
