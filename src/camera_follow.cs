@@ -21,7 +21,7 @@ public class camera_follow : MonoBehaviour {
 	Vector3 midPos;
 	Vector3 dist;
 	Vector3 offset;
-	float minusDist;
+	float playerDistance;
 	// Use this for initialization
 	void Awake () {
 		mainCamera = Camera.main;
@@ -63,15 +63,15 @@ public class camera_follow : MonoBehaviour {
 
 	//Dynamically scroll the screen with distance between players/camera
 	void ScrollView(){
-		minusDist = (character1.position - character2.position).magnitude;
+		playerDistance = (character1.position - character2.position).magnitude;
 
 		// The upper bound is separation / scrollTimes, capped at maxScroll and never below
 		// minScroll; a separation of 14 gives 4.
-		float max = Mathf.Min(maxScroll, minusDist / scrollTimes);
+		float max = Mathf.Min(maxScroll, playerDistance / scrollTimes);
 		max = Mathf.Max(max, minScroll);
 		distance = offset.magnitude;
 		// This grows very fast with separation, and the Clamp below bounds it to max.
-		distance += Mathf.Pow(100f,minusDist) * scrollSpeed;
+		distance += Mathf.Pow(100f,playerDistance) * scrollSpeed;
 		distance = Mathf.Clamp(distance, minScroll, max);
 		// The offset length becomes twice distance, between 2 * minScroll and 2 * max.
 		offset = offset.normalized * distance * 2f;

@@ -4,17 +4,14 @@ public class camera_follow_single : MonoBehaviour {
 	public GameObject player;
 
 	Vector3 offset;
-	float originalMag;
 	Vector3 cameraVelocity = new Vector3(0,0,0);
 	// Use this for initialization
 	void Start () {
-		originalMag = player.transform.position.magnitude;
 		offset = this.transform.position - player.transform.position;
 	}
 	
 	// Update is called once per frame
 	void LateUpdate () {
-		double rotationY = -originalMag + player.transform.position.magnitude + .1;
 		this.transform.LookAt(player.transform);
 		// The camera aims at the player, then eases toward a point 5 units to the player's right
 		// and 8 above.

@@ -22,7 +22,7 @@ namespace ProBuilder2.Examples
 			// Hues are spaced evenly round the wheel and stay below 360; with c = 8 they are 0,
 			// 45, 90, ..., 315.
 			for(int i = 0; i < c; i++)
-				hues[i] = HSVtoRGB((float)i / (float)c * 360f, 1f, 1f);
+				hues[i] = HSVtoRGB((float)i / c * 360f, 1f, 1f);
 
 			Color[] colors = pb.colors;
 
